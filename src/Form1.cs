@@ -89,11 +89,11 @@ namespace MeldeNix
 
             rnd = new Random();
             // Two distinct ports are needed because the tee output sends one copy to the preview
-            // and one to the recorder.
-            playPort = rnd.Next();
+            // and one to the recorder; both are drawn from the valid port range.
+            playPort = rnd.Next(1024, 65536);
             do
             {
-                capturePort = rnd.Next();
+                capturePort = rnd.Next(1024, 65536);
             } while (playPort == capturePort);
 
             ffstream = new Process();
@@ -282,6 +282,11 @@ namespace MeldeNix
             ffplay.StartInfo.UseShellExecute = false;
 
             ffplay.Start();
+
+            // Off Windows there is no window handle to wait for and no user32, so the preview
+            // stays in ffplay's own window.
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+                return;
 
             // The handle is zero until ffplay has created its window, so this polls every 10 ms
             // before reparenting.
