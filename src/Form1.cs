@@ -76,7 +76,7 @@ namespace MeldeNix
             try
             {
                 // Device and Path come from the exe's own config. Path is joined to the patient
-                // folder name with no separator, so it must end with a backslash.
+                // folder name with no separator, so it must end with a separator.
                 Configuration configurationFile = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
 
                 devName = configurationFile.AppSettings.Settings["Device"].Value;
@@ -195,7 +195,7 @@ namespace MeldeNix
 
         private void Delete_Click(object sender, EventArgs e)
         {
-            string constantPath = outputPath + patient_id + "_" + IntegerParser(study_no) + @"\";
+            string constantPath = outputPath + patient_id + "_" + IntegerParser(study_no) + Path.DirectorySeparatorChar;
 
             if (VideoList.CheckedItems.Count != 0)
             {
@@ -315,9 +315,9 @@ namespace MeldeNix
             ffcapture.StartInfo.UseShellExecute = false;
             ffcapture.StartInfo.RedirectStandardInput = true;
 
-            // Output is <Path><id>_<study>\<id>_<study>_<serial>.mp4; e.g. serial 2 gives
-            // "123_04_02.mp4".
-            ffcapture.StartInfo.Arguments = "/k ffmpeg -i " + capturePath + " " + captureOptions + " \"" + outputPath + patient_id + "_" + IntegerParser(study_no) + @"\" + patient_id + "_" + IntegerParser(study_no) + "_" + IntegerParser(serial_no) + ".mp4\"";
+            // Output is <Path><id>_<study>, a separator, then <id>_<study>_<serial>.mp4; e.g.
+            // serial 2 gives "123_04_02.mp4".
+            ffcapture.StartInfo.Arguments = "/k ffmpeg -i " + capturePath + " " + captureOptions + " \"" + outputPath + patient_id + "_" + IntegerParser(study_no) + Path.DirectorySeparatorChar + patient_id + "_" + IntegerParser(study_no) + "_" + IntegerParser(serial_no) + ".mp4\"";
             ffcapture.Start();
         }
 
@@ -352,7 +352,7 @@ namespace MeldeNix
 
         private void Take_SS()
         {
-            string clipPath = outputPath + patient_id + "_" + IntegerParser(study_no) + @"\" + patient_id + "_" + IntegerParser(study_no) + "_" + IntegerParser(serial_no);
+            string clipPath = outputPath + patient_id + "_" + IntegerParser(study_no) + Path.DirectorySeparatorChar + patient_id + "_" + IntegerParser(study_no) + "_" + IntegerParser(serial_no);
 
             ffscreenshot = new Process();
             ffscreenshot.StartInfo.FileName = "ffmpeg.exe";
@@ -370,7 +370,7 @@ namespace MeldeNix
         {
             // The list is built from jpeg files, not mp4s; a clip is shown only if it has a
             // thumbnail.
-            string[] images = Directory.GetFiles(outputPath + patient_id + "_" + IntegerParser(study_no) + @"\", "*.jpeg");
+            string[] images = Directory.GetFiles(outputPath + patient_id + "_" + IntegerParser(study_no) + Path.DirectorySeparatorChar, "*.jpeg");
             VideoList.Clear();
             Thumbnails.Images.Clear();
             Thumbnails.ImageSize = new Size(80, 45);
@@ -383,7 +383,7 @@ namespace MeldeNix
                 // Each image is copied into the ImageList and then disposed, so the jpeg file is
                 // not kept open and can be deleted.
                 Image newImage = Image.FromFile(image);
-                Thumbnails.Images.Add(newImage);
+                Thumbnails.Images.Add(new Bitmap(newImage));
                 Console.WriteLine(Thumbnails);
                 newImage.Dispose();
             }
