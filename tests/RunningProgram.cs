@@ -136,6 +136,8 @@ namespace MeldeNix.Tests
         /// <summary>Ends the program with its own close button, if it still runs.</summary>
         public void Close()
         {
+            if (!ui.IsAlive)
+                return;
             Form1 form1 = On(() => Application.OpenForms.OfType<Form1>().FirstOrDefault());
             if (form1 != null)
                 Click(form1, "CloseButton");
