@@ -34,7 +34,7 @@ namespace MeldeNix.Tests
             program.Click(form1, "Record");
         }
 
-        static Process Process(Form1 form1, string name)
+        static Process ProcessOf(Form1 form1, string name)
         {
             return (Process)typeof(Form1).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form1);
         }
@@ -43,8 +43,7 @@ namespace MeldeNix.Tests
         public void RecordAndStopListsTheClips()
         {
             string id = RunningProgram.AddStudy(1, "SCHEDULED");
-            RunningProgram program = new RunningProgram();
-            try
+            using (RunningProgram program = new RunningProgram())
             {
                 Form1 form1 = program.OpenStudy(id);
                 program.Click(form1, "Record");
@@ -63,18 +62,13 @@ namespace MeldeNix.Tests
                 RecordClip(program, form1);
                 Assert.Equal(new[] { "01", "02" }, Listed(program, form1));
             }
-            finally
-            {
-                program.Close();
-            }
         }
 
         [Fact]
         public void DeleteRemovesTheCheckedClips()
         {
             string id = RunningProgram.AddStudy(1, "SCHEDULED");
-            RunningProgram program = new RunningProgram();
-            try
+            using (RunningProgram program = new RunningProgram())
             {
                 Form1 form1 = program.OpenStudy(id);
                 RecordClip(program, form1);
@@ -91,18 +85,13 @@ namespace MeldeNix.Tests
                 Assert.True(File.Exists(Clip(id, "02") + ".jpeg"));
                 Assert.Equal(new[] { "02" }, Listed(program, form1));
             }
-            finally
-            {
-                program.Close();
-            }
         }
 
         [Fact]
         public void GoBackStopsTheClipAndShowsTheView()
         {
             string id = RunningProgram.AddStudy(1, "SCHEDULED");
-            RunningProgram program = new RunningProgram();
-            try
+            using (RunningProgram program = new RunningProgram())
             {
                 Form1 form1 = program.OpenStudy(id);
                 StartClip(program, form1);
@@ -110,13 +99,9 @@ namespace MeldeNix.Tests
 
                 Assert.True(File.Exists(Clip(id, "01") + ".jpeg"));
                 Assert.True(program.On(() => form1.IsDisposed));
-                Assert.True(Process(form1, "ffplay").WaitForExit(10000));
-                Assert.True(Process(form1, "ffstream").WaitForExit(10000));
+                Assert.True(ProcessOf(form1, "ffplay").WaitForExit(10000));
+                Assert.True(ProcessOf(form1, "ffstream").WaitForExit(10000));
                 program.Row(id);
-            }
-            finally
-            {
-                program.Close();
             }
         }
 
@@ -124,8 +109,7 @@ namespace MeldeNix.Tests
         public void CloseStopsTheClipAndEndsTheProgram()
         {
             string id = RunningProgram.AddStudy(1, "SCHEDULED");
-            RunningProgram program = new RunningProgram();
-            try
+            using (RunningProgram program = new RunningProgram())
             {
                 Form1 form1 = program.OpenStudy(id);
                 StartClip(program, form1);
@@ -133,11 +117,7 @@ namespace MeldeNix.Tests
 
                 Assert.True(program.Ended());
                 Assert.True(File.Exists(Clip(id, "01") + ".jpeg"));
-                program.Until(() => System.Diagnostics.Process.GetProcessesByName("ffmpeg").Length + System.Diagnostics.Process.GetProcessesByName("ffplay").Length == 0, 10, onUi: false);
-            }
-            finally
-            {
-                program.Close();
+                program.Until(() => Process.GetProcessesByName("ffmpeg").Length + Process.GetProcessesByName("ffplay").Length == 0, 10, onUi: false);
             }
         }
     }

@@ -16,7 +16,7 @@ namespace MeldeNix.Tests
     /// The program as its start runs it: its entry point on a UI thread of its own. A test acts on
     /// the forms it shows there, finding their controls by name.
     /// </summary>
-    sealed class RunningProgram
+    sealed class RunningProgram : IDisposable
     {
         public const string ConnectionString = @"Data Source=his-db.example; Initial Catalog=HIS; Integrated Security=True";
         public static readonly string ClipPath = ConfigurationManager.AppSettings["Path"];
@@ -134,7 +134,7 @@ namespace MeldeNix.Tests
         }
 
         /// <summary>Ends the program with its own close button, if it still runs.</summary>
-        public void Close()
+        public void Dispose()
         {
             if (!ui.IsAlive)
                 return;

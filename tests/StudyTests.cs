@@ -12,15 +12,10 @@ namespace MeldeNix.Tests
         public void ViewListsTheStudies()
         {
             string id = RunningProgram.AddStudy(2, "SCHEDULED");
-            RunningProgram program = new RunningProgram();
-            try
+            using (RunningProgram program = new RunningProgram())
             {
                 ListViewItem row = program.Row(id);
                 Assert.Equal(new[] { id, "2", "SCHEDULED" }, program.On(() => row.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text).ToArray()));
-            }
-            finally
-            {
-                program.Close();
             }
         }
 
@@ -28,8 +23,7 @@ namespace MeldeNix.Tests
         public void OpeningCompletedStudyMovesToNextNumber()
         {
             string id = RunningProgram.AddStudy(4, "COMPLETED");
-            RunningProgram program = new RunningProgram();
-            try
+            using (RunningProgram program = new RunningProgram())
             {
                 Form1 form1 = program.OpenStudy(id);
                 Assert.Equal("5 COMPLETED", RunningProgram.Study(id));
@@ -37,26 +31,17 @@ namespace MeldeNix.Tests
                 Assert.Equal("Patient ID: " + id + "    Study No: 4    Status: COMPLETED", program.Text(form1, "InfoBar"));
                 Assert.False(program.On(() => Application.OpenForms.OfType<Form3>().Any(f => f.Visible)));
             }
-            finally
-            {
-                program.Close();
-            }
         }
 
         [Fact]
         public void OpeningScheduledStudyMarksItCompleted()
         {
             string id = RunningProgram.AddStudy(9, "SCHEDULED");
-            RunningProgram program = new RunningProgram();
-            try
+            using (RunningProgram program = new RunningProgram())
             {
                 program.OpenStudy(id);
                 Assert.Equal("9 COMPLETED", RunningProgram.Study(id));
                 Assert.True(Directory.Exists(RunningProgram.ClipPath + id + "_09"));
-            }
-            finally
-            {
-                program.Close();
             }
         }
     }
