@@ -56,7 +56,7 @@ namespace MeldeNix
             string query = "";
             // A COMPLETED study moves to the next number, so its clips go to a new folder; e.g.
             // study 3 becomes 4 and files use "_04". A SCHEDULED study keeps its number and is
-            // marked COMPLETED. Any other status leaves the query empty.
+            // marked COMPLETED. Any other status leaves the query empty, and the study as it is.
             if (status.Equals("COMPLETED"))
             {
                 study_no = study_no + 1;
@@ -70,7 +70,9 @@ namespace MeldeNix
             sda.InsertCommand.Parameters.AddWithValue("@studyNo", study_no);
             // A null patient id is sent as an empty string so the parameter always has a value.
             sda.InsertCommand.Parameters.AddWithValue("@patientId", patient_id ?? "");
-            sda.InsertCommand.ExecuteNonQuery();
+            if (query != "")
+                sda.InsertCommand.ExecuteNonQuery();
+            con.Close();
 
             // Getting object
             try

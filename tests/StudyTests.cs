@@ -44,5 +44,17 @@ namespace MeldeNix.Tests
                 Assert.True(Directory.Exists(RunningProgram.ClipPath + id + "_09"));
             }
         }
+
+        [Fact]
+        public void OpeningStudyOfOtherStatusLeavesIt()
+        {
+            string id = RunningProgram.AddStudy(3, "IN PROGRESS");
+            using (RunningProgram program = new RunningProgram())
+            {
+                program.OpenStudy(id);
+                Assert.Equal("3 IN PROGRESS", RunningProgram.Study(id));
+                Assert.True(Directory.Exists(RunningProgram.ClipPath + id + "_03"));
+            }
+        }
     }
 }
