@@ -362,7 +362,7 @@ namespace MeldeNix
             ffscreenshot.StartInfo.UseShellExecute = false;
             // Takes the frame at one second, so a clip shorter than that may have no jpeg and will
             // not be listed.
-            ffscreenshot.StartInfo.Arguments = " -ss 00:00:01 -i " + clipPath + ".mp4 -vframes 1 -q:v 1 " + clipPath + ".jpeg";
+            ffscreenshot.StartInfo.Arguments = " -ss 00:00:01 -i \"" + clipPath + ".mp4\" -vframes 1 -q:v 1 \"" + clipPath + ".jpeg\"";
             ffscreenshot.Start();
             // Blocks the UI thread until the jpeg is written, so Init_List can find it.
             ffscreenshot.WaitForExit();
