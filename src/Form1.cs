@@ -142,6 +142,9 @@ namespace MeldeNix
 
         private void Form1_FormClosing(object sender, FormClosingEventArgs e)
         {
+            // However the window is closed, a running capture is stopped and its clip finished.
+            Close_Capture();
+
             try
             {
                 ffplay.Kill();

@@ -120,5 +120,21 @@ namespace MeldeNix.Tests
                 program.Until(() => Process.GetProcessesByName("ffmpeg").Length + Process.GetProcessesByName("ffplay").Length == 0, 10, onUi: false);
             }
         }
+
+        [Fact]
+        public void ClosingTheWindowOtherwiseStopsTheClip()
+        {
+            string id = RunningProgram.AddStudy(1, "SCHEDULED");
+            using (RunningProgram program = new RunningProgram())
+            {
+                Form1 form1 = program.OpenStudy(id);
+                StartClip(program, form1);
+                // As Alt+F4 closes it.
+                program.On(() => form1.Close());
+
+                Assert.True(File.Exists(Clip(id, "01") + ".jpeg"));
+                program.Until(() => Process.GetProcessesByName("ffmpeg").Length + Process.GetProcessesByName("ffplay").Length == 0, 10, onUi: false);
+            }
+        }
     }
 }

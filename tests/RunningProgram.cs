@@ -142,7 +142,7 @@ namespace MeldeNix.Tests
             if (form1 != null)
                 Click(form1, "CloseButton");
             else
-                On(() => Application.OpenForms.OfType<Form3>().First(f => f.Visible).Close());
+                On(() => view.Close());
             Assert.True(Ended());
         }
     }
