@@ -294,9 +294,13 @@ namespace MeldeNix
                 return;
 
             // The handle is zero until ffplay has created its window, so this polls every 10 ms
-            // before reparenting.
+            // before reparenting; after 10 seconds with no window it gives up, and the caller
+            // reports that the player cannot be opened.
+            DateTime giveUp = DateTime.Now.AddSeconds(10);
             while (ffplay.MainWindowHandle == IntPtr.Zero)
             {
+                if (DateTime.Now > giveUp)
+                    throw new TimeoutException("ffplay created no window");
                 ffplay.Refresh();
                 System.Threading.Thread.Sleep(10);
             }
