@@ -86,7 +86,7 @@ namespace MeldeNix
             }
             catch (ConfigurationErrorsException)
             {
-                Console.WriteLine("Error writing app settings");
+                Console.WriteLine("Error reading app settings");
             }
 
             rnd = new Random();
