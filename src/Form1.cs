@@ -131,7 +131,7 @@ namespace MeldeNix
 
             // Folder name is patient id, underscore, two-digit study number; e.g. patient 123 in
             // study 4 gives "123_04".
-            string path = outputPath + patient_id + "_" + IntegerParser(study_no);
+            string path = outputPath + patient_id + "_" + TwoDigits(study_no);
 
             if (Directory.Exists(path) == false)
             {
@@ -200,7 +200,7 @@ namespace MeldeNix
 
         private void Delete_Click(object sender, EventArgs e)
         {
-            string constantPath = outputPath + patient_id + "_" + IntegerParser(study_no) + Path.DirectorySeparatorChar;
+            string constantPath = outputPath + patient_id + "_" + TwoDigits(study_no) + Path.DirectorySeparatorChar;
 
             if (VideoList.CheckedItems.Count != 0)
             {
@@ -211,12 +211,12 @@ namespace MeldeNix
                     Thumbnails.Images.RemoveAt(VideoList.CheckedItems[i].ImageIndex);
                     // Only the mp4 is checked; its jpeg is deleted in the same try, so a failure
                     // on the mp4 leaves the jpeg.
-                    if (File.Exists(Path.Combine(constantPath, (patient_id + "_" + IntegerParser(study_no) + "_" + VideoList.CheckedItems[i].Text) + ".mp4")))
+                    if (File.Exists(Path.Combine(constantPath, (patient_id + "_" + TwoDigits(study_no) + "_" + VideoList.CheckedItems[i].Text) + ".mp4")))
                     {
                         try
                         {
-                            File.Delete(Path.Combine(constantPath, (patient_id + "_" + IntegerParser(study_no) + "_" + VideoList.CheckedItems[i].Text) + ".mp4"));
-                            File.Delete(Path.Combine(constantPath, (patient_id + "_" + IntegerParser(study_no) + "_" + VideoList.CheckedItems[i].Text) + ".jpeg"));
+                            File.Delete(Path.Combine(constantPath, (patient_id + "_" + TwoDigits(study_no) + "_" + VideoList.CheckedItems[i].Text) + ".mp4"));
+                            File.Delete(Path.Combine(constantPath, (patient_id + "_" + TwoDigits(study_no) + "_" + VideoList.CheckedItems[i].Text) + ".jpeg"));
                         }
                         catch
                         {
@@ -225,8 +225,8 @@ namespace MeldeNix
                     }
                     else
                     {
-                        Console.WriteLine("wrong name or path\n" + constantPath + (patient_id + "_" + IntegerParser(study_no) + "_" + VideoList.CheckedItems[i].Text));
-                        Console.WriteLine(constantPath + (patient_id + "_" + IntegerParser(study_no) + "_" + VideoList.CheckedItems[i].Text) + ".jpeg");
+                        Console.WriteLine("wrong name or path\n" + constantPath + (patient_id + "_" + TwoDigits(study_no) + "_" + VideoList.CheckedItems[i].Text));
+                        Console.WriteLine(constantPath + (patient_id + "_" + TwoDigits(study_no) + "_" + VideoList.CheckedItems[i].Text) + ".jpeg");
                     }
                 }
                 Console.WriteLine("Delete function");
@@ -326,7 +326,7 @@ namespace MeldeNix
 
             // Output is <Path><id>_<study>, a separator, then <id>_<study>_<serial>.mp4; e.g.
             // serial 2 gives "123_04_02.mp4".
-            ffcapture.StartInfo.Arguments = "/k ffmpeg -i " + capturePath + " " + captureOptions + " \"" + outputPath + patient_id + "_" + IntegerParser(study_no) + Path.DirectorySeparatorChar + patient_id + "_" + IntegerParser(study_no) + "_" + IntegerParser(serial_no) + ".mp4\"";
+            ffcapture.StartInfo.Arguments = "/k ffmpeg -i " + capturePath + " " + captureOptions + " \"" + outputPath + patient_id + "_" + TwoDigits(study_no) + Path.DirectorySeparatorChar + patient_id + "_" + TwoDigits(study_no) + "_" + TwoDigits(serial_no) + ".mp4\"";
             ffcapture.Start();
         }
 
@@ -361,7 +361,7 @@ namespace MeldeNix
 
         private void Take_SS()
         {
-            string clipPath = outputPath + patient_id + "_" + IntegerParser(study_no) + Path.DirectorySeparatorChar + patient_id + "_" + IntegerParser(study_no) + "_" + IntegerParser(serial_no);
+            string clipPath = outputPath + patient_id + "_" + TwoDigits(study_no) + Path.DirectorySeparatorChar + patient_id + "_" + TwoDigits(study_no) + "_" + TwoDigits(serial_no);
 
             ffscreenshot = new Process();
             ffscreenshot.StartInfo.FileName = "ffmpeg.exe";
@@ -379,7 +379,7 @@ namespace MeldeNix
         {
             // The list is built from jpeg files, not mp4s; a clip is shown only if it has a
             // thumbnail.
-            string[] images = Directory.GetFiles(outputPath + patient_id + "_" + IntegerParser(study_no) + Path.DirectorySeparatorChar, "*.jpeg");
+            string[] images = Directory.GetFiles(outputPath + patient_id + "_" + TwoDigits(study_no) + Path.DirectorySeparatorChar, "*.jpeg");
             VideoList.Clear();
             Thumbnails.Images.Clear();
             Thumbnails.ImageSize = new Size(80, 45);
@@ -471,7 +471,7 @@ namespace MeldeNix
         /// Pads numbers below 10 to two digits; e.g. 7 gives "07" and 12 gives "12". A value of 100
         /// or more gives three digits, which Init_List does not read correctly.
         /// </summary>
-        private string IntegerParser(int no)
+        private string TwoDigits(int no)
         {
             string val;
             if (no < 10)
