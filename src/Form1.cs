@@ -260,7 +260,6 @@ namespace MeldeNix
 
         private void Start_Stream()
         {
-            string deviceName = devName;
             // The tee muxer sends one encoded stream to both UDP ports on localhost as MPEG-TS.
             string outputPort = string.Format("\"[f=mpegts]udp://127.0.0.1:{0}|[f=mpegts]udp://127.0.0.1:{1}\"", playPort, capturePort);
             // keyint=7 with scenecut off gives frequent keyframes, so a recorder joining the
@@ -269,7 +268,7 @@ namespace MeldeNix
 
             ffstream.StartInfo.FileName = "ffmpeg.exe";
 
-            ffstream.StartInfo.Arguments = string.Format("-f dshow -rtbufsize 100M -i {0} {1} -f tee -map 0:v -map 0:a {2}", deviceName, encodingOptions, outputPort);
+            ffstream.StartInfo.Arguments = string.Format("-f dshow -rtbufsize 100M -i {0} {1} -f tee -map 0:v -map 0:a {2}", devName, encodingOptions, outputPort);
             ffstream.StartInfo.CreateNoWindow = true;
             ffstream.StartInfo.UseShellExecute = false;
 
