@@ -261,14 +261,14 @@ namespace MeldeNix
         private void Start_Stream()
         {
             // The tee muxer sends one encoded stream to both UDP ports on localhost as MPEG-TS.
-            string outputPort = string.Format("\"[f=mpegts]udp://127.0.0.1:{0}|[f=mpegts]udp://127.0.0.1:{1}\"", playPort, capturePort);
+            string teeOutputs = string.Format("\"[f=mpegts]udp://127.0.0.1:{0}|[f=mpegts]udp://127.0.0.1:{1}\"", playPort, capturePort);
             // keyint=7 with scenecut off gives frequent keyframes, so a recorder joining the
             // stream mid-way soon gets a decodable frame.
             string encodingOptions = "-c:v libx264 -x264-params keyint=7:scenecut=0 -c:a aac -preset superfast -b:v 1000k -maxrate 1000k -bufsize 1000k";
 
             ffstream.StartInfo.FileName = "ffmpeg.exe";
 
-            ffstream.StartInfo.Arguments = string.Format("-f dshow -rtbufsize 100M -i {0} {1} -f tee -map 0:v -map 0:a {2}", devName, encodingOptions, outputPort);
+            ffstream.StartInfo.Arguments = string.Format("-f dshow -rtbufsize 100M -i {0} {1} -f tee -map 0:v -map 0:a {2}", devName, encodingOptions, teeOutputs);
             ffstream.StartInfo.CreateNoWindow = true;
             ffstream.StartInfo.UseShellExecute = false;
 
